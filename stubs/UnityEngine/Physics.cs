@@ -52,7 +52,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
 
         public Transform transform => collider?.transform;
@@ -83,7 +82,7 @@ namespace UnityEngine
                 float half = MathF.Sqrt(r2 - offCenter2), distance = along - half >= 0 ? along - half : along + half;
                 if (distance >= 0 && distance <= maxDistance && distance < hitInfo.distance)
                 {
-                    hitInfo = new RaycastHit { collider = sphere, distance = distance, point = ray.origin + ray.direction * distance };
+                    hitInfo = new RaycastHit { collider = sphere, distance = distance };
                 }
             }
             return hitInfo.collider != null;

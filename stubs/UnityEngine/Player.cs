@@ -19,7 +19,7 @@ namespace UnityEngine
         public static float fixedDeltaTime => 0.02f;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -67,8 +67,6 @@ namespace UnityEngine
             Keys.ints.Remove(key);
             Keys.strings[key] = value;
         }
-
-        public static void DeleteAll() => data = new Data();
 
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Keys));
     }
@@ -128,8 +126,6 @@ namespace UnityEngine
             isPlaying = clip != null;
             Console.WriteLine("Sound: " + clip?.name + (loop ? " (loop)" : "") + (mute ? " (muted)" : ""));
         }
-
-        public void Stop() => isPlaying = false;
 
         public void PlayOneShot(AudioClip oneShot) => Console.WriteLine("Sound: " + oneShot?.name + (mute ? " (muted)" : ""));
     }
