@@ -27,6 +27,8 @@ public class JobTests : GameTest
     [Fact]
     public void FirstLaunch_WritesSoundStateAndPlayerData_ASecondRunReadsThemBack()
     {
+        Assert.Equal(0, SaveSystemManager.GetHighscore());
+        Assert.Contains("Error: You are trying to get info from player data", output.ToString());
         Program.Start();
         Assert.Equal(1, PlayerPrefs.GetInt(GameSettings.SOUND_STATE_PP));
         Assert.Equal(0, SaveSystemManager.GetNumberOfGamesPlayed());
@@ -272,6 +274,43 @@ public class JobTests : GameTest
         Assert.Equal(withPreferences
             ? "Opening URL: https://rate.test\nOpening URL: https://more.test"
             : "Opening URL: " + GameSettings.URL_ANDROID_GAME + "\nOpening URL: " + GameSettings.URL_ANDROID_MORE_GAMES, opened);
+    }
+
+    [Fact]
+    public void GamePreferencesFlagsOff_HideTheirButtonsAndSections_AndTheEndOfLevelAd()
+    {
+        Launch();
+        GamePreferences preferences = GamePreferences.singleton;
+        preferences.ENABLE_RATE_BUTTON = preferences.ENABLE_MORE_GAMES_BUTTON = false;
+        preferences.ENABLE_SETTINGS_CONTACT_SECTION = preferences.ENABLE_GAMES_PLAYED_SECTION = false;
+        preferences.ENABLE_END_OF_LEVEL_UNITY_ADS = false;
+        preferences.SHOW_ADS_AFTER_NUMBER_OF_GAMES = 1;
+        Game.GoToMenu();
+        Wait(4);
+        Assert.False(UI.rateButton.gameObject.activeSelf || UI.moreGamesButton.gameObject.activeSelf);
+        Assert.False(UI.contactUsHolder.gameObject.activeSelf || UI.numberOfGamesPlayedHolder.gameObject.activeSelf);
+        Program.Run("press Play");
+        Game.LoseLife(5);
+        Assert.Contains("You set the unity ads off", output.ToString());
+        Assert.DoesNotContain("You are trying to show an ads", output.ToString());
+    }
+
+    [Fact]
+    public void PoolManager_HandsOutDisabledCopies_AddsOneWhenAllAreInUse_DisablesAList()
+    {
+        Launch();
+        PoolObject rock = Game.destroyableObjects[0];
+        PoolObject[] handedOut = Enumerable.Range(0, Game.numberOfDestroyableObjectsToInitialize + 1).Select(i =>
+        {
+            PoolObject copy = PoolManager.singleton.GetObjectFromPool(rock);
+            Assert.False(copy.gameObject.activeSelf);
+            copy.ActivatePoolObject();
+            return copy;
+        }).ToArray();
+        Assert.Equal(handedOut.Length, handedOut.Distinct().Count());
+        Assert.Contains("Every Rock is in use", output.ToString());
+        PoolManager.singleton.DisablePoolObjectList(rock);
+        Assert.DoesNotContain(handedOut, copy => copy.gameObject.activeSelf);
     }
 
     [Fact]
