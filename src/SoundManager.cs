@@ -52,7 +52,6 @@ public class SoundManager : MonoBehaviour
             return;
         }
         musicSource.clip = music;
-        musicSource.mute = !musicState;
         musicSource.Play();
     }
 
