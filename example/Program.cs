@@ -80,7 +80,11 @@ public static class Program
             Console.WriteLine($"button {selectable.name} " + (selectable.interactable ? "can press" : "can't press"));
         }
         Camera camera = Camera.main;
-        foreach (Collider collider in UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => camera != null))
+        if (camera == null)
+        {
+            return;
+        }
+        foreach (Collider collider in UnityEngine.Object.FindObjectsOfType<Collider>())
         {
             Vector3 screen = camera.WorldToScreenPoint(collider.transform.position);
             Console.WriteLine($"object {collider.name} at {Math.Round(screen.x)} {Math.Round(screen.y)}");

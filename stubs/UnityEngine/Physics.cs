@@ -61,7 +61,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 
-        private static IEnumerable<SphereCollider> Colliders()
+        private static List<SphereCollider> Colliders()
         {
             return EngineHost.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<SphereCollider>().Where(c => c.enabled).ToList();
         }
@@ -91,7 +91,7 @@ namespace UnityEngine
         /// <summary>Moves free bodies, then sends OnTriggerEnter for each body that starts to overlap a trigger.</summary>
         internal static void Step()
         {
-            List<SphereCollider> colliders = Colliders().ToList();
+            List<SphereCollider> colliders = Colliders();
             foreach (Rigidbody body in colliders.Select(c => c.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic).Distinct())
             {
                 body.velocity += (body.useGravity ? new Vector3(0, -9.81f, 0) : Vector3.zero) * Time.deltaTime;
