@@ -117,8 +117,10 @@ public class JobTests : GameTest
     {
         Play();
         Assert.True(WaitFor(() => Game.numberOfLives < 5));
-        Assert.Equal("Lives: 4", UI.livesText.text);
-        Assert.Contains("Sound: Explosion", output.ToString());
+        // each object that reached the target in that frame, maybe more than one, took a life
+        int hits = output.ToString().Split("Sound: Explosion").Length - 1;
+        Assert.Equal(5 - hits, Game.numberOfLives);
+        Assert.Equal("Lives: " + Game.numberOfLives, UI.livesText.text);
         Assert.False(Game.gameOver);
 
         Game.numberOfLives = 1;
