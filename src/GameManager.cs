@@ -534,14 +534,31 @@ public class GameManager : MonoBehaviour
             if (doubleScorePowerUpCoroutine != null)
             {
                 StopCoroutine(doubleScorePowerUpCoroutine);
+                isDoubleScoreOn = false;
             }
             if (slowDownTimePowerUpCoroutine != null)
             {
                 StopCoroutine(slowDownTimePowerUpCoroutine);
+                isSlowDownTimeOn = false;
             }
 
+            // The old spawners may still be waiting: stop them before starting new ones
+            if (obstaclesSpawnCoroutine != null)
+            {
+                StopCoroutine(obstaclesSpawnCoroutine);
+            }
             obstaclesSpawnCoroutine = SpawnDestroyableObjectsConstantly();
             StartCoroutine(obstaclesSpawnCoroutine);
+
+            if (enablePowerUps)
+            {
+                if (powerUpsSpawnCoroutine != null)
+                {
+                    StopCoroutine(powerUpsSpawnCoroutine);
+                }
+                powerUpsSpawnCoroutine = SpawnPowerUpsConstantly();
+                StartCoroutine(powerUpsSpawnCoroutine);
+            }
 
             // Modify the number of lives
             numberOfLives++;
@@ -567,6 +584,11 @@ public class GameManager : MonoBehaviour
     {   
         if (!continuedGame)
         {
+            // A running slow down would set the time back to 1 behind the game over screen
+            if (slowDownTimePowerUpCoroutine != null)
+            {
+                StopCoroutine(slowDownTimePowerUpCoroutine);
+            }
             Time.timeScale = 0f;
         }
         else

@@ -353,10 +353,10 @@ public class GameSceneController : MonoBehaviour
         else
         {
             Debug.LogError("We couldn't find the GamePreferences. Either you didn't start from the SplashScene, where it initializes, either you didn't create one.\nWe will use our default values.");
-        }
 
-        // deactivate the continue button
-        continueButton.gameObject.SetActive(false);
+            // deactivate the continue button
+            continueButton.gameObject.SetActive(false);
+        }
 
 
         // Slides from whatever panel is current, normally the HUD, to the game-over panel using

@@ -212,21 +212,35 @@ public class JobTests : GameTest
         Assert.Empty(Active<DestroyableObject>());
     }
 
-    [Fact]
-    public void Continue_GivesOneMoreLifeOnce()
+    [Theory]
+    [InlineData("SlowDownTime", 4.5f)]
+    [InlineData("DoubleScore", 2.5f)]
+    public void Continue_IsOfferedOnce_GivesOneMoreLife_EndsThePowerUp_SpawnsAgain(string powerUpName, float secondsOnGameOver)
     {
-        Play();
+        Launch();
+        Game.powerUps.RemoveAll(powerUp => powerUp.name != powerUpName);
+        Game.minTimeBetweenPowerUps = Game.maxTimeBetweenPowerUps = 0.5f;
+        Program.Run("press Play");
+        Program.Run("press GotIt");
+        ClickFirst<PowerUp>();
         Game.LoseLife(5);
-        Wait(2.5f);
+        Assert.True(UI.continueButton.gameObject.activeSelf);
+        // a slow down that ends behind the game over screen leaves the game stopped
+        Wait(secondsOnGameOver);
+        Assert.Equal(0f, Time.timeScale);
+        PoolManager.singleton.DisablePoolObjectList(Game.powerUps[0]);
         Game.ContinueGame();
         Assert.Equal(1, Game.numberOfLives);
         Assert.Equal("Lives: 1", UI.livesText.text);
         Assert.Equal(1f, Time.timeScale);
+        Assert.False(Game.isDoubleScoreOn || Game.isSlowDownTimeOn);
+        Assert.True(WaitFor(() => Active<PowerUp>().Any(), 2));
         Wait(2.5f);
         Assert.True(Shown(UI.gameHUDPanel));
         Assert.True(WaitFor(() => Active<DestroyableObject>().Any(), 5));
 
         Game.LoseLife(1);
+        Assert.False(UI.continueButton.gameObject.activeSelf);
         Game.ContinueGame();
         Assert.True(Game.gameOver);
         Assert.Equal(0, Game.numberOfLives);
