@@ -239,9 +239,10 @@ public class ClickableObject : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (!GameManager.singleton.gameOver && string.Equals(other.transform.tag, GameSettings.TARGET_TAG))
+        if (canBeClicked && !GameManager.singleton.gameOver && string.Equals(other.transform.tag, GameSettings.TARGET_TAG))
         {
             HitTheTarget();
+            canBeClicked = false;
         }
     }
 }

@@ -113,15 +113,44 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Target_AnObjectReachingItTakesALife_TheLastLifeEndsTheGame()
+    public void Target_AnObjectReachingItTakesALife_AndScoresNoMore_AClickedOneGoesOnlyOnce_TheLastLifeEndsTheGame()
     {
         Play();
-        Assert.True(WaitFor(() => Game.numberOfLives < 5));
+        // rocks keep their size while they go
+        Game.destroyableObjects.RemoveAll(prefab => prefab.name != "Rock");
+        float Gap(DestroyableObject rock) => Vector3.Distance(rock.transform.position, Game.target.transform.position) - rock.GetComponent<SphereCollider>().radius * rock.transform.localScale.x - 1;
+        void ClearAllBut(System.Func<DestroyableObject, bool> kept)
+        {
+            foreach (DestroyableObject other in Object.FindObjectsOfType<DestroyableObject>().Where(rock => !kept(rock)))
+            {
+                other.GetComponent<PoolObject>().DisablePoolObject();
+            }
+        }
+
+        // clicked just before it reaches the target, a rock goes by its click alone
+        DestroyableObject late = null;
+        Assert.True(WaitFor(() => (late = Active<DestroyableObject>().FirstOrDefault(rock => Gap(rock) > 0 && Gap(rock) < 0.2f)) != null));
+        ClearAllBut(rock => rock == late);
+        // unpushed by the click, it goes on into the target
+        late.enableForceAppliedOnClick = false;
+        int lives = Game.numberOfLives, clickedAt = output.GetStringBuilder().Length;
+        ClickOn(late);
+        Assert.True(WaitFor(() => Gap(late) < 0, 0.45f));
+        Wait(Scenes.FrameTime);
+        Assert.DoesNotContain("Sound: Explosion", output.ToString().Substring(clickedAt));
+        Assert.Equal(lives, Game.numberOfLives);
+        Assert.Equal(1, Game.score);
+
+        Assert.True(WaitFor(() => Game.numberOfLives < lives));
         // each object that reached the target in that frame, maybe more than one, took a life
         int hits = output.ToString().Split("Sound: Explosion").Length - 1;
         Assert.Equal(5 - hits, Game.numberOfLives);
         Assert.Equal("Lives: " + Game.numberOfLives, UI.livesText.text);
         Assert.False(Game.gameOver);
+        // clicked while it goes, a rock that reached it scores nothing
+        ClearAllBut(rock => Gap(rock) < 0);
+        ClickOn(Object.FindObjectsOfType<DestroyableObject>().First());
+        Assert.Equal(1, Game.score);
 
         Game.numberOfLives = 1;
         Assert.True(WaitFor(() => Game.gameOver));
