@@ -124,6 +124,7 @@ public class ClickableObject : MonoBehaviour
     {
         // Set the booleans
         canBeClicked = true;
+        myRigidbody.isKinematic = true;
 
         // Call pool object
         myPoolObject.ActivatePoolObject();
@@ -175,6 +176,7 @@ public class ClickableObject : MonoBehaviour
 
             if (enableForceAppliedOnClick)
             {
+                myRigidbody.isKinematic = false;
                 myRigidbody.AddForce(GameManager.singleton.mainCamera.transform.forward * forceAppliedOnClick);
             }
 

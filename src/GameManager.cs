@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
         }
 
         // Make sure there isn't a null value in the destroyableObjects variables
-        if (destroyableObjects.Count > 1)
+        if (destroyableObjects.Count > 0)
         {
             for (int i = 0; i < destroyableObjects.Count; i++)
             {
@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
         // Make sure there isn't a null value in the powerUps variables
         if (enablePowerUps)
         {
-            if (powerUps.Count > 1)
+            if (powerUps.Count > 0)
             {
                 for (int i = 0; i < powerUps.Count; i++)
                 {
@@ -302,7 +302,10 @@ public class GameManager : MonoBehaviour
                 Debug.LogWarning("Powerup: " + hitReference.name + " doesn't have a PowerUp componenet attached on it.");
             }
         }
-        mainCamera.transform.DOShakeRotation(shakeDuration, shakeStrength, shakeVibrato, shakeRandomness).SetUpdate(true);
+        if (enableCameraShakeOnClick)
+        {
+            mainCamera.transform.DOShakeRotation(shakeDuration, shakeStrength, shakeVibrato, shakeRandomness).SetUpdate(true);
+        }
     }
     #endregion
 

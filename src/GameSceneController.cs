@@ -340,7 +340,7 @@ public class GameSceneController : MonoBehaviour
 
         // Allows only one continue per game: once GameManager.continuedGame is true, the button
         // cannot be pressed.
-        this.continueButton.interactable = !GameManager.singleton.continuedGame;
+        this.continueButton.interactable = internetConnection && !GameManager.singleton.continuedGame;
 
         // activate rate button and continue button based on preferences
         if (GamePreferences.singleton != null)

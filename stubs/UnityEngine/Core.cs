@@ -122,8 +122,9 @@ namespace UnityEngine
             }
             else if (wasActive && !value)
             {
-                // deactivating a GameObject stops the coroutines of everything under it
+                // deactivating a GameObject stops the coroutines of everything under it and brings its body to rest
                 EngineHost.coroutines.ForEach(c => c.done |= !c.owner.gameObject.activeInHierarchy);
+                components.OfType<Rigidbody>().ToList().ForEach(body => body.velocity = Vector3.zero);
             }
         }
     }
