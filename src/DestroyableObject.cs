@@ -5,8 +5,6 @@ using UnityEngine;
 [RequireComponent(typeof(PoolObject))]
 public class DestroyableObject : ClickableObject
 {
-    public DestroyableObject() : base() { }
-	
     protected override void HitTheTarget()
     {
         base.HitTheTarget();

@@ -913,7 +913,7 @@ public class FadeScreenManager : MonoBehaviour
                 {
                     // A new overlay is instantiated on every load, because the previous one was a
                     // child of the old scene's canvas and is unloaded with that scene.
-                    currentFadeImageUI = Instantiate(fadeImage, Vector3.zero, Quaternion.identity) as FadeImageUI;
+                    currentFadeImageUI = Instantiate(fadeImage, Vector3.zero, Quaternion.identity);
                     currentFadeImageUI.EnableFadeImageUI(fadeImageColor, sceneCanvas.transform);
                     // The overlay starts opaque in fadeImageColor; the DOFade tween then takes
                     // alpha to 0 over fadeDuration, ignoring timeScale, and hides the image when
