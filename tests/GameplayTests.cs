@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : GameTest
+public class GameplayTests : GameTest
 {
     [Fact]
     public void Launch_FadesTheLogosInAndOutThenFadesIntoTheMainMenu()
