@@ -9,7 +9,7 @@ namespace SimpleJSON
 {
     public static class JSON
     {
-        public static JSONNode Parse(string aJSON) => new JSONNode(JsonNode.Parse(aJSON), null, null);
+        public static JSONNode Parse(string json) => new JSONNode(JsonNode.Parse(json), null, null);
     }
 
     public class JSONNode
@@ -26,7 +26,7 @@ namespace SimpleJSON
         }
 
         /// <summary>A missing key gives a node that is created, with its path, when a value is set.</summary>
-        public JSONNode this[string aKey] => new JSONNode((node as JsonObject)?[aKey], this, aKey);
+        public JSONNode this[string name] => new JSONNode((node as JsonObject)?[name], this, name);
 
         public int AsInt
         {
@@ -44,9 +44,9 @@ namespace SimpleJSON
             node = value;
         }
 
-        public string ToJSON(int aIndent)
+        public string ToJSON(int indentSize)
         {
-            return node.ToJsonString(new JsonSerializerOptions { WriteIndented = true, IndentSize = aIndent });
+            return node.ToJsonString(new JsonSerializerOptions { WriteIndented = true, IndentSize = indentSize });
         }
     }
 }
